@@ -1,0 +1,35 @@
+using System;
+using System.ComponentModel;
+using System.Windows.Forms;
+using System.Runtime.CompilerServices;
+
+namespace CyroLix
+{
+	public partial class Tishi : Form
+	{
+		private TextBox textBox1;
+		private Button button4;
+		private Button button1;
+		private IContainer components = null;
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public Tishi()
+		{
+			this.InitializeComponent();
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void button4_Click(object sender, EventArgs e)
+		{
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		protected override void Dispose(bool disposing)
+		{
+			bool flag = disposing && this.components != null;
+			if (flag)
+			{
+				this.components.Dispose();
+			}
+			base.Dispose(disposing);
+		}
+	}
+}

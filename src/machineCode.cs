@@ -1,0 +1,104 @@
+using Microsoft.Win32;
+using System;
+using System.Management;
+using System.Runtime.CompilerServices;
+using System.Windows.Forms;
+
+namespace CyroLix
+{
+    public class machineCode
+    {
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+		public static string GetNetCardMacAddress()
+		{
+			ManagementClass managementClass = new ManagementClass("Win32_NetworkAdapterConfiguration");
+			ManagementObjectCollection instances = managementClass.GetInstances();
+			string result = "";
+			foreach (ManagementObject managementObject in instances)
+			{
+				bool flag = (bool)managementObject["IPEnabled"];
+				if (flag)
+				{
+					result = managementObject["MacAddress"].ToString();
+				}
+			}
+			return result;
+		}
+        [MethodImpl(MethodImplOptions.NoInlining)]
+		public static string GetDiskVolumeSerialNumber()
+		{
+			ManagementObject managementObject = new ManagementObject("win32_logicaldisk.deviceid=\"c:\"");
+			managementObject.Get();
+			string result = managementObject.GetPropertyValue("VolumeSerialNumber").ToString();
+			return result;
+		}
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static string GetCpuID()
+        {
+            try
+            {
+                ManagementClass managementClass = new ManagementClass("Win32_Processor");
+                ManagementObjectCollection instances = managementClass.GetInstances();
+                string text = null;
+                foreach (ManagementObject managementObject in instances)
+                {
+                    text = managementObject.Properties["ProcessorId"].Value.ToString();
+                    break;
+                }
+                return text;
+            }
+            catch
+            {
+                return "";
+            }
+        }
+        [MethodImpl(MethodImplOptions.NoInlining)]
+		public static string GetDiskID()
+		{
+			try
+			{
+				string text = "";
+				ManagementClass managementClass = new ManagementClass("Win32_DiskDrive");
+				foreach (ManagementObject managementObject in managementClass.GetInstances())
+				{
+					string text2 = (string)managementObject.Properties["Model"].Value;
+					bool flag = text2.IndexOf("USB") < 0;
+					if (flag)
+					{
+						text = text2;
+						break;
+					}
+				}
+				managementClass = null;
+				return text;
+			}
+			catch
+			{
+				return "USB3.0";
+			}
+		}
+        [MethodImpl(MethodImplOptions.NoInlining)]
+		public static string GetMotherBoardSerialNumber()
+		{
+			string result;
+			try
+			{
+				ManagementClass managementClass = new ManagementClass("Win32_BaseBoard");
+				ManagementObjectCollection instances = managementClass.GetInstances();
+				string text = "";
+				foreach (ManagementObject managementObject in instances)
+				{
+					text = managementObject["SerialNumber"].ToString();
+					break;
+				}
+				result = text;
+			}
+			catch (Exception)
+			{
+				result = "";
+			}
+			return result;
+		}
+    }
+}
