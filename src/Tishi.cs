@@ -20,6 +20,7 @@ namespace CyroLix
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void button4_Click(object sender, EventArgs e)
 		{
+			this.Close();
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected override void Dispose(bool disposing)

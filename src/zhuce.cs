@@ -74,7 +74,7 @@ namespace CyroLix
                             {
                                 string c = strArray[i].ToString();
                                 string samsonite = CommonHelpers.DecryptStr(c, "DECRYPT_KEY_PLACEHOLDER");
-                                if (!samsonite.Contains("|"))
+                                if (samsonite.Contains("|"))
                                 {
                                     mmm.Add(samsonite);
                                 }
@@ -200,6 +200,7 @@ namespace CyroLix
 
         private void xieyitiaokuan_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
+            MessageBox.Show("本软件仅供学习交流使用,请勿用于商业用途;使用本软件产生的一切后果由使用者自行承担。");
         }
 
         private void Form1_Load(object sender, EventArgs e)
