@@ -138,9 +138,11 @@ namespace CyroLix
                     bool flag8 = text2 == null || !match.Success;
                     if (flag8)
                     {
-                        using (StreamReader streamReader2 = new StreamReader(httpWebResponse.GetResponseStream(), Encoding.Default))
+                        using (MemoryStream memoryStream = new MemoryStream())
                         {
-                            text = streamReader2.ReadToEnd();
+                            httpWebResponse.GetResponseStream().CopyTo(memoryStream);
+                            memoryStream.Position = 0L;
+                            text = new StreamReader(memoryStream, Encoding.Default).ReadToEnd();
                             regex = new Regex("charset=\"?([\\w\\-]+)\"?", RegexOptions.IgnoreCase);
                             match = regex.Match(text);
                             bool success2 = match.Success;
@@ -149,7 +151,8 @@ namespace CyroLix
                                 try
                                 {
                                     encoding = Encoding.GetEncoding(match.Groups[1].Value.Trim());
-                                    text = encoding.GetString(Encoding.Default.GetBytes(text));
+                                    memoryStream.Position = 0L;
+                                    text = new StreamReader(memoryStream, encoding).ReadToEnd();
                                 }
                                 catch (Exception ex2)
                                 {
@@ -296,7 +299,7 @@ namespace CyroLix
                 });
                 try
                 {
-                    setTxtboxValue.EndInvoke(asyncResult);
+                    logcontrol.EndInvoke(asyncResult);
                 }
                 catch
                 {

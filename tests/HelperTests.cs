@@ -35,15 +35,19 @@ namespace Tests
             listener.Start();
             Task serve = Task.Run(() =>
             {
-                HttpListenerContext context = listener.GetContext();
-                context.Response.ContentType = "text/html; charset=gb2312";
-                context.Response.SetCookie(new Cookie("sid", "42"));
-                byte[] body = Encoding.GetEncoding("GB2312").GetBytes("<p>北京时间</p>");
-                context.Response.OutputStream.Write(body, 0, body.Length);
-                context.Response.Close();
+                foreach (string charset in new[] { "; charset=gb2312", "" })
+                {
+                    HttpListenerContext context = listener.GetContext();
+                    context.Response.ContentType = "text/html" + charset;
+                    context.Response.SetCookie(new Cookie("sid", "42"));
+                    byte[] body = Encoding.GetEncoding("GB2312").GetBytes(charset == "" ? "<meta charset=gb2312><p>北京时间</p>" : "<p>北京时间</p>");
+                    context.Response.OutputStream.Write(body, 0, body.Length);
+                    context.Response.Close();
+                }
             });
             CookieContainer cookies = new CookieContainer();
             string page = CommonHelpers.FetchPage("http://page.example/", Encoding.UTF8, ref cookies, "", "", "", "127.0.0.1", port, 0);
+            Assert.Equal("<meta charset=gb2312><p>北京时间</p>", CommonHelpers.FetchPage("http://page.example/", Encoding.UTF8, ref cookies, "", "", "", "127.0.0.1", port, 0));
             serve.Wait();
             listener.Stop();
             Assert.Equal("<p>北京时间</p>", page);
