@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Net;
-using System.Runtime.CompilerServices;
 using System.Security.Cryptography;
 using System.Text;
 using System.Text.RegularExpressions;
@@ -14,7 +13,6 @@ namespace CyroLix
         public delegate void  SetTxtboxValue(string content, Control logcontrol);//添加用来接收主界面中控件的委托
 
         //退出程序
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void ExitApp()
         {
             Application.ExitThread();
@@ -22,7 +20,6 @@ namespace CyroLix
             System.Environment.Exit(0);
         }
         //取百度网络时间
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static string getBaiduTime()
         {
             CookieContainer myCookieContainer = new CookieContainer();
@@ -49,7 +46,6 @@ namespace CyroLix
             return urlData;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void myopenUrl(string urlAddress)
         {
             try
@@ -62,7 +58,6 @@ namespace CyroLix
             }
         }
         //用WebRequest得到网页
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static string FetchPage(string url, Encoding myencode, ref CookieContainer cookie, string myrefer, string myaccept, string myagent, string myproxyIp, int myproxyPort, int mytimeout)
         {
             bool flag = true;
@@ -180,7 +175,6 @@ namespace CyroLix
             return result;
         }
         //加密字符串
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static string EncryptStr(string _source, string _key)
         {
             string data = _key.Substring(0, 8);
@@ -213,7 +207,6 @@ namespace CyroLix
             return result;
         }
         //解密字符串
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static string DecryptStr(string _source, string _key)
         {
             try
@@ -253,7 +246,6 @@ namespace CyroLix
             
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void deleteFiles3(string strDir)
         {
             bool flag = Directory.Exists(strDir);
@@ -275,7 +267,6 @@ namespace CyroLix
                 }
             }
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void deleteFiles(string strDir)
         {
             bool flag = Directory.Exists(strDir);
@@ -285,7 +276,6 @@ namespace CyroLix
             }
             Directory.CreateDirectory(strDir);
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void SetTxt(string content, Control logcontrol)
         {
             bool invokeRequired = logcontrol.InvokeRequired;

@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
-using System.Runtime.CompilerServices;
 
 namespace CyroLix
 {
@@ -12,17 +11,14 @@ namespace CyroLix
 		private Button button1;
 		private IContainer components = null;
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public Tishi()
 		{
 			this.InitializeComponent();
 		}
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void button4_Click(object sender, EventArgs e)
 		{
 			this.Close();
 		}
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected override void Dispose(bool disposing)
 		{
 			bool flag = disposing && this.components != null;

@@ -1,7 +1,6 @@
 using Microsoft.Win32;
 using System;
 using System.Management;
-using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 
 namespace CyroLix
@@ -9,7 +8,6 @@ namespace CyroLix
     public class machineCode
     {
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
 		public static string GetNetCardMacAddress()
 		{
 			ManagementClass managementClass = new ManagementClass("Win32_NetworkAdapterConfiguration");
@@ -25,7 +23,6 @@ namespace CyroLix
 			}
 			return result;
 		}
-        [MethodImpl(MethodImplOptions.NoInlining)]
 		public static string GetDiskVolumeSerialNumber()
 		{
 			ManagementObject managementObject = new ManagementObject("win32_logicaldisk.deviceid=\"c:\"");
@@ -33,7 +30,6 @@ namespace CyroLix
 			string result = managementObject.GetPropertyValue("VolumeSerialNumber").ToString();
 			return result;
 		}
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static string GetCpuID()
         {
             try
@@ -53,7 +49,6 @@ namespace CyroLix
                 return "";
             }
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
 		public static string GetDiskID()
 		{
 			try
@@ -78,7 +73,6 @@ namespace CyroLix
 				return "USB3.0";
 			}
 		}
-        [MethodImpl(MethodImplOptions.NoInlining)]
 		public static string GetMotherBoardSerialNumber()
 		{
 			string result;
