@@ -61,23 +61,19 @@ namespace CyroLix
         public static string FetchPage(string url, Encoding myencode, ref CookieContainer cookie, string myrefer, string myaccept, string myagent, string myproxyIp, int myproxyPort, int mytimeout)
         {
             bool flag = true;
-            bool flag2 = myagent.Trim() == "";
-            if (flag2)
+            if (myagent.Trim() == "")
             {
                 myagent = "Mozilla/4.0 (compatible; MSIE 8.0; Windows NT 5.1; Trident/4.0;)";
             }
-            bool flag3 = myproxyIp.Trim() == "" || myproxyPort == 0;
-            if (flag3)
+            if (myproxyIp.Trim() == "" || myproxyPort == 0)
             {
                 flag = false;
             }
-            bool flag4 = myaccept.Trim() == "";
-            if (flag4)
+            if (myaccept.Trim() == "")
             {
                 myaccept = "application/x-shockwave-flash, image/gif, image/x-xbitmap, image/jpeg, image/pjpeg, application/vnd.ms-excel, application/vnd.ms-powerpoint, application/msword, application/x-silverlight, application/x-silverlight-2-b2, application/x-silverlight-2, */*";
             }
-            bool flag5 = mytimeout == 0;
-            if (flag5)
+            if (mytimeout == 0)
             {
                 mytimeout = 100000;
             }
@@ -97,8 +93,7 @@ namespace CyroLix
                     httpWebRequest.Timeout = mytimeout;
                     httpWebRequest.UserAgent = myagent;
                     httpWebRequest.Method = "GET";
-                    bool flag6 = flag;
-                    if (flag6)
+                    if (flag)
                     {
                         WebProxy value = new WebProxy(myproxyIp, myproxyPort);
                         httpWebRequest.Proxy = value;
@@ -109,12 +104,10 @@ namespace CyroLix
                     Encoding encoding = null;
                     Regex regex = new Regex("charset=\"?([\\w\\-]+)\"?", RegexOptions.IgnoreCase);
                     Match match = null;
-                    bool flag7 = text2 != null;
-                    if (flag7)
+                    if (text2 != null)
                     {
                         match = regex.Match(text2);
-                        bool success = match.Success;
-                        if (success)
+                        if (match.Success)
                         {
                             try
                             {
@@ -130,8 +123,7 @@ namespace CyroLix
                             }
                         }
                     }
-                    bool flag8 = text2 == null || !match.Success;
-                    if (flag8)
+                    if (text2 == null || !match.Success)
                     {
                         using (MemoryStream memoryStream = new MemoryStream())
                         {
@@ -140,8 +132,7 @@ namespace CyroLix
                             text = new StreamReader(memoryStream, Encoding.Default).ReadToEnd();
                             regex = new Regex("charset=\"?([\\w\\-]+)\"?", RegexOptions.IgnoreCase);
                             match = regex.Match(text);
-                            bool success2 = match.Success;
-                            if (success2)
+                            if (match.Success)
                             {
                                 try
                                 {
@@ -161,8 +152,7 @@ namespace CyroLix
                 catch (Exception ex3)
                 {
                     num--;
-                    bool flag9 = num < 0;
-                    if (!flag9)
+                    if (num >= 0)
                     {
                         continue;
                     }
@@ -248,8 +238,7 @@ namespace CyroLix
 
         public static void deleteFiles3(string strDir)
         {
-            bool flag = Directory.Exists(strDir);
-            if (flag)
+            if (Directory.Exists(strDir))
             {
                 string[] directories = Directory.GetDirectories(strDir);
                 string[] files = Directory.GetFiles(strDir);
@@ -269,8 +258,7 @@ namespace CyroLix
         }
         public static void deleteFiles(string strDir)
         {
-            bool flag = Directory.Exists(strDir);
-            if (flag)
+            if (Directory.Exists(strDir))
             {
                 Directory.Delete(strDir, true);
             }
@@ -278,8 +266,7 @@ namespace CyroLix
         }
         public static void SetTxt(string content, Control logcontrol)
         {
-            bool invokeRequired = logcontrol.InvokeRequired;
-            if (invokeRequired)
+            if (logcontrol.InvokeRequired)
             {
                 CommonHelpers.SetTxtboxValue setTxtboxValue = new CommonHelpers.SetTxtboxValue(CommonHelpers.SetTxt);
                 IAsyncResult asyncResult = logcontrol.BeginInvoke(setTxtboxValue, new object[]

@@ -15,8 +15,7 @@ namespace CyroLix
 			string result = "";
 			foreach (ManagementObject managementObject in instances)
 			{
-				bool flag = (bool)managementObject["IPEnabled"];
-				if (flag)
+				if ((bool)managementObject["IPEnabled"])
 				{
 					result = managementObject["MacAddress"].ToString();
 				}
@@ -58,8 +57,7 @@ namespace CyroLix
 				foreach (ManagementObject managementObject in managementClass.GetInstances())
 				{
 					string text2 = (string)managementObject.Properties["Model"].Value;
-					bool flag = text2.IndexOf("USB") < 0;
-					if (flag)
+					if (text2.IndexOf("USB") < 0)
 					{
 						text = text2;
 						break;
