@@ -60,14 +60,14 @@ namespace CyroLix
         //用WebRequest得到网页
         public static string FetchPage(string url, Encoding myencode, ref CookieContainer cookie, string myrefer, string myaccept, string myagent, string myproxyIp, int myproxyPort, int mytimeout)
         {
-            bool flag = true;
+            bool useProxy = true;
             if (myagent.Trim() == "")
             {
                 myagent = "Mozilla/4.0 (compatible; MSIE 8.0; Windows NT 5.1; Trident/4.0;)";
             }
             if (myproxyIp.Trim() == "" || myproxyPort == 0)
             {
-                flag = false;
+                useProxy = false;
             }
             if (myaccept.Trim() == "")
             {
@@ -93,20 +93,20 @@ namespace CyroLix
                     httpWebRequest.Timeout = mytimeout;
                     httpWebRequest.UserAgent = myagent;
                     httpWebRequest.Method = "GET";
-                    if (flag)
+                    if (useProxy)
                     {
                         WebProxy value = new WebProxy(myproxyIp, myproxyPort);
                         httpWebRequest.Proxy = value;
                     }
                     HttpWebResponse httpWebResponse = (HttpWebResponse)httpWebRequest.GetResponse();
                     cookie.Add(httpWebResponse.Cookies);
-                    string text2 = httpWebResponse.Headers["Content-Type"];
+                    string contentType = httpWebResponse.Headers["Content-Type"];
                     Encoding encoding = null;
                     Regex regex = new Regex("charset=\"?([\\w\\-]+)\"?", RegexOptions.IgnoreCase);
                     Match match = null;
-                    if (text2 != null)
+                    if (contentType != null)
                     {
-                        match = regex.Match(text2);
+                        match = regex.Match(contentType);
                         if (match.Success)
                         {
                             try
@@ -123,7 +123,7 @@ namespace CyroLix
                             }
                         }
                     }
-                    if (text2 == null || !match.Success)
+                    if (contentType == null || !match.Success)
                     {
                         using (MemoryStream memoryStream = new MemoryStream())
                         {
