@@ -229,9 +229,7 @@ namespace CyroLix
             }
             catch
             {
-                string result2 = "解密验证过程出现错误，请联系QQ：100000000";
-                string result = result2;
-                return result;
+                return "解密验证过程出现错误，请联系QQ：100000000";
             }
             
         }
